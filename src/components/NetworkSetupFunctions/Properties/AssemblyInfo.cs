@@ -1,0 +1,11 @@
+using System;
+
+namespace NetworkSetupFunctions
+{
+    class AssemblyInfoAttribute : Attribute
+    {
+        public AssemblyInfoAttribute(string str)
+        {
+        }
+    }
+}
