@@ -1,0 +1,8 @@
+namespace PRIRORA.NetworkTypes
+{
+    public enum NetworkComponentType
+    {
+        AudioServer,
+        UndiscoveredServer
+    }
+}
