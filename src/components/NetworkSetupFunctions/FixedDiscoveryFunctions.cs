@@ -123,9 +123,9 @@ namespace PRIRORA.NetworkSetupFunctions
 
         private static void OnUrisChanged(object sender, EventArgs e)
         {
-            foreach (SetPortAssignerFunction async in s_portFunctions)
+            foreach (SetPortAssignerFunction portFunction in s_portFunctions)
             {
-                async.UpdateDisplays();
+                portFunction.UpdateDisplays();
             }
 
             s_ipAddressFunction.UpdateDisplays();

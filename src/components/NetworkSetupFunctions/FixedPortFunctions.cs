@@ -55,9 +55,9 @@ namespace NetworkSetupFunctions
 
         private static void PortNumbersChanged(object sender, EventArgs e)
         {
-            foreach (SetPortAssignerFunction aaf in s_functions)
+            foreach (SetPortAssignerFunction function in s_functions)
             {
-                aaf.UpdateDisplays();
+                function.UpdateDisplays();
             }
         }
 
