@@ -131,9 +131,9 @@ namespace PRIRORA.NetworkSetupFunctions
             s_ipAddressFunction.UpdateDisplays();
         }
 
-        public static void AddDiscoverPortFunctions(NetworkComponentType audioServer)
+        public static void AddDiscoverPortFunctions(NetworkComponentType networkComponentType)
         {
-            s_portFunctions.Add(new SetPortAssignerFunction(audioServer));
+            s_portFunctions.Add(new SetPortAssignerFunction(networkComponentType));
             s_ipAddressFunction = new SetIpAddressAssignerFunction();
         }
     }
