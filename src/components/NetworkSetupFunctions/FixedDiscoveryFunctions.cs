@@ -25,7 +25,7 @@ namespace PRIRORA.NetworkSetupFunctions
 
             public SetPortAssignerFunction(NetworkComponentType networkComponentType)
                  : base(networkComponentType.ToString() + "IInformationPort", AssignerRegularity.UpdateEveryProductionCycle, 
-                       0, 0, DisplayAs.UInt, null, 0, 65535)
+                       0, 0, DisplayAs.UInt, null, IPEndPoint.MinPort, IPEndPoint.MaxPort)
             {
                 m_networkComponentType = networkComponentType;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Net;
 
 using PRIRORA.AssignerLib;
 
@@ -26,7 +27,7 @@ namespace NetworkSetupFunctions
                 : base(networkComponentType + "-" + serviceName,
                        AssignerRegularity.SetImmediately, 0, 0, DisplayAs.UInt,
                   new IntValueEventArgs(Singleton<FixedServicesManager>.Instance.GetFixedPort(networkComponentType, serviceName)),
-                  0, 65535)
+                  IPEndPoint.MinPort, IPEndPoint.MaxPort)
             {
                 m_networkComponentType = networkComponentType;
                 m_serviceName = serviceName;
